@@ -25,6 +25,7 @@ namespace WalletToPhoneReminder
         #region Service Constructor
         public WalletToPhoneReminder()
         {
+            InitializeComponent();
             try
             {
                 // The first tick fires timerTick milliseconds after start; later intervals come
