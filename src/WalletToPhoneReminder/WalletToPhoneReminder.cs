@@ -35,7 +35,7 @@ namespace WalletToPhoneReminder
             }
             catch (Exception ex)
             {
-                function.InsertErrorLogs("Error  WalletToPhoneReminder Reminder Service", ex.InnerException);
+                function.InsertErrorLogs("Error  WalletToPhoneReminder Reminder Service", ex.InnerException ?? ex);
             }
         }
         #endregion
@@ -51,7 +51,7 @@ namespace WalletToPhoneReminder
             catch (Exception ex)
             {
                 timer.Enabled = false;
-                function.InsertErrorLogs("Error Log OnStart WalletToPhoneReminder Reminder Service", ex.InnerException);
+                function.InsertErrorLogs("Error Log OnStart WalletToPhoneReminder Reminder Service", ex.InnerException ?? ex);
             }
 
         }
@@ -66,7 +66,7 @@ namespace WalletToPhoneReminder
             catch (Exception ex)
             {
                 timer.Enabled = false;
-                function.InsertErrorLogs("Error Log OnStop WalletToPhoneReminder Reminder Service", ex.InnerException);
+                function.InsertErrorLogs("Error Log OnStop WalletToPhoneReminder Reminder Service", ex.InnerException ?? ex);
             }
         }
         #endregion
@@ -77,8 +77,7 @@ namespace WalletToPhoneReminder
             try
             {
                 // The timer is stopped for the length of the pass, so a slow pass never overlaps
-                // the next tick. If the pass throws before the timer is re-enabled, the catch
-                // leaves it off and no further ticks run.
+                // the next tick.
                 timer.Enabled = false;
                 var context = new DataContext();
                 // timerTick counts passes from here on and is used only in the log lines, even
@@ -102,9 +101,8 @@ namespace WalletToPhoneReminder
                     }
                 }
 
-                // First() throws when the config table is empty, so the null check below never
-                // sees null. A zero delay keeps the previous interval.
-                var fetch = context.MWalletToPhoneReminder_Config.First();
+                // An empty config table or a zero delay keeps the previous interval.
+                var fetch = context.MWalletToPhoneReminder_Config.FirstOrDefault();
                 if (fetch != null && fetch.srv_MsTimeDelay != 0)
                 {
                     timer.Interval = fetch.srv_MsTimeDelay;
@@ -123,7 +121,8 @@ namespace WalletToPhoneReminder
             }
             catch (Exception ex)
             {
-                function.InsertErrorLogs("Error Log PhoneToWallet Reminder Process", ex.InnerException);
+                function.InsertErrorLogs("Error Log PhoneToWallet Reminder Process", ex.InnerException ?? ex);
+                timer.Enabled = true;
             }
         }
 
@@ -237,7 +236,7 @@ namespace WalletToPhoneReminder
 
                                     string notificationdesc = context.MDynamicText.Where(o => o.Functions == "RemindPhoneToWallet" && o.Event == "send Notification From").Select(o => o.CurrentText).FirstOrDefault();
                                     notificationdesc = notificationdesc.Replace("{MobileNo}", EncDec.AesDecryptString(tran.ReceiverPhone, "AES_KEY_PLACEHOLDER"));
-                                    notificationdesc = notificationdesc.Replace("{NoOfDays}", setDaysBefore.ToString());
+                                    notificationdesc = notificationdesc.Replace("{NoOfDays}", diffExpiryDate.ToString());
                                     function.PushNotification(notificationdesc, user);
                                 }
                                 // Updating timestamp of sent time
@@ -250,9 +249,9 @@ namespace WalletToPhoneReminder
             }
             catch (Exception ex)
             {
-                // Only the inner exception is logged. Any failure abandons the rest of the
-                // transactions in this pass.
-                function.InsertErrorLogs("Error Log on WalletToPhoneReminder ", ex.InnerException);
+                // The inner exception is logged where there is one. Any failure abandons the rest
+                // of the transactions in this pass.
+                function.InsertErrorLogs("Error Log on WalletToPhoneReminder ", ex.InnerException ?? ex);
             }
         }
         #endregion
