@@ -227,7 +227,10 @@ sealed class TdsSession
                 long count;
                 using (var reader = cmd.ExecuteReader())
                 {
-                    count = reader.FieldCount > 0 ? WriteResult(w, reader) : reader.RecordsAffected;
+                    // A value that can't be sent fails the statement before any of its result is written.
+                    var result = new TokenWriter();
+                    count = reader.FieldCount > 0 ? WriteResult(result, reader) : reader.RecordsAffected;
+                    w.Bytes(result.ToArray());
                 }
                 ushort status = (ushort)(0x0001 | (statement.CurCmd != 0 ? 0x0010 : 0));
                 w.Done(doneToken, status, statement.CurCmd, Math.Max(count, 0));
