@@ -533,6 +533,7 @@ namespace WalletToPhoneReminder
                 Encoding enc = System.Text.Encoding.GetEncoding("UTF-8");
                 StreamReader responseStream = new StreamReader(httpresponse.GetResponseStream(), enc);
                 strResponse = responseStream.ReadToEnd();
+                httpresponse.Close();
 
                 return strResponse;
             }
