@@ -1,11 +1,13 @@
 #!/usr/bin/env bash
 # ./run.sh start : builds, starts the two stand-ins when they are not running yet, then runs the
 #                  service under mono-service until SIGTERM (kill -TERM $(cat .data/service.lock)).
-# ./run.sh test  : builds, starts the stand-ins the same way and runs the tests.
+# ./run.sh test  : builds, starts the stand-ins the same way and runs the tests; it stops the
+#                  stand-ins that it started.
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p .data
 
+started=()
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 
 start_stand_in() { # port, log name, dll, arguments...
@@ -13,6 +15,7 @@ start_stand_in() { # port, log name, dll, arguments...
     shift 3
     listening "$port" && return 0
     nohup dotnet "$dll" "$@" > ".data/$log.log" 2>&1 &
+    started+=($!)
     for _ in $(seq 1 100); do
         listening "$port" && return 0
         sleep 0.2
@@ -33,6 +36,7 @@ case "${1:-}" in
         exec mono-service --no-daemon -d:"$exe_dir" -l:"$PWD/.data/service.lock" "$PWD/$exe_dir/WalletToPhoneReminder.exe"
         ;;
     test)
+        trap 'kill "${started[@]}" 2>/dev/null || true' EXIT
         dotnet test tests/WalletToPhoneReminder.Tests --no-build -nologo
         ;;
     *)
