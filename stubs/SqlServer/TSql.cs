@@ -36,7 +36,6 @@ static class TSql
 
             sql = TopToLimit(sql);
             var output = Regex.Match(sql, @"\s+OUTPUT\s+inserted\.\[?(\w+)\]?", I);
-            var verb = Regex.Match(sql, @"^\w+").Value.ToUpperInvariant();
             if (output.Success)
             {
                 string table = Regex.Match(sql, @"^INSERT\s+(?:INTO\s+)?\[?(\w+)\]?", I).Groups[1].Value;
@@ -44,6 +43,7 @@ static class TSql
                 result.Add(new Statement($"SELECT [{output.Groups[1].Value}] FROM [{table}] WHERE rowid = last_insert_rowid()", 0xC1));
                 continue;
             }
+            string verb = Regex.Match(sql, @"^\w+").Value.ToUpperInvariant();
             ushort curCmd = verb switch { "SELECT" => 0xC1, "INSERT" => 0xC3, "DELETE" => 0xC4, "UPDATE" => 0xC5, _ => 0 };
             result.Add(new Statement(sql, curCmd));
         }

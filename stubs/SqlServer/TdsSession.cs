@@ -13,7 +13,6 @@ namespace SqlServerStandIn;
 sealed class TdsSession
 {
     const int PacketSize = 4096;
-    static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1_General_CI_AS
     static long transactionCounter;
 
     readonly TcpClient client;
@@ -138,7 +137,7 @@ sealed class TdsSession
         conn = db.Open();
         w.EnvChange(1, "Wallet", "master");
         w.EnvChange(2, "us_english", "");
-        w.Byte(0xE3); w.UShort(3 + Collation.Length); w.Byte(7); w.Byte((byte)Collation.Length); w.Bytes(Collation); w.Byte(0);
+        w.Byte(0xE3); w.UShort(3 + TokenWriter.Collation.Length); w.Byte(7); w.Byte((byte)TokenWriter.Collation.Length); w.Bytes(TokenWriter.Collation); w.Byte(0);
         w.EnvChange(4, PacketSize.ToString(), PacketSize.ToString());
         var ack = new TokenWriter();
         ack.Byte(1); // SQL_TSQL
@@ -237,7 +236,7 @@ sealed class TdsSession
             }
             return true;
         }
-        catch (Exception ex) when (ex is SqliteException or InvalidOperationException or FormatException)
+        catch (Exception ex)
         {
             Error(w, ex.Message);
             w.Done(doneToken == 0xFF ? (byte)0xFE : (byte)0xFD, 0x0002, 0, 0);
@@ -376,6 +375,7 @@ sealed class TdsSession
 /// <summary>Builds the tokens of one TDS response.</summary>
 sealed class TokenWriter
 {
+    public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1_General_CI_AS
     static readonly DateTime Epoch = new(1900, 1, 1);
     readonly MemoryStream buffer = new();
 
@@ -416,7 +416,7 @@ sealed class TokenWriter
             case SqlKind.Float: Byte(0x6D); Byte(8); break;
             case SqlKind.DateTime: Byte(0x6F); Byte(8); break;
             case SqlKind.Binary: Byte(0xA5); UShort(0xFFFF); break;
-            default: Byte(0xE7); UShort(0xFFFF); Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
+            default: Byte(0xE7); UShort(0xFFFF); Bytes(Collation); break;
         }
     }
 
