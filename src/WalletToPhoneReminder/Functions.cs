@@ -714,7 +714,7 @@ namespace WalletToPhoneReminder
                                         Modules_Notifications notif = new Modules_Notifications
                                         {
                                             subject = "Service Maintenance",
-                                            body = "AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (DateTime.Now - srv.srv_dateProcessed).Minutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status,
+                                            body = "AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (int)(DateTime.Now - srv.srv_dateProcessed).TotalMinutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status,
                                             date = DateTime.Now,
                                             module_name = "WalletToPhoneReminder",
                                             priority = 1
@@ -724,11 +724,11 @@ namespace WalletToPhoneReminder
 
                                         if (isPushed.ToLower().Trim().Equals("false") || isPushed.ToLower().Equals("error"))
                                         {
-                                            InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOT NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (DateTime.Now - srv.srv_dateProcessed).Minutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
+                                            InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOT NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (int)(DateTime.Now - srv.srv_dateProcessed).TotalMinutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
                                         }
                                         else
                                         {
-                                            InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (DateTime.Now - srv.srv_dateProcessed).Minutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
+                                            InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (int)(DateTime.Now - srv.srv_dateProcessed).TotalMinutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
                                         }
 
                                     }
@@ -746,7 +746,7 @@ namespace WalletToPhoneReminder
                                 Modules_Notifications notif = new Modules_Notifications
                                 {
                                     subject = "Service Maintenance",
-                                    body = "AutoSwitch Mode " + (srv_autoSwitch ? "ON" : "OFF") + "  : Service " + srv.srv_name + " not running since " + (DateTime.Now - srv.srv_dateProcessed).Minutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status,
+                                    body = "AutoSwitch Mode " + (srv_autoSwitch ? "ON" : "OFF") + "  : Service " + srv.srv_name + " not running since " + (int)(DateTime.Now - srv.srv_dateProcessed).TotalMinutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status,
                                     date = DateTime.Now,
                                     module_name = "WalletToPhoneReminder",
                                     priority = 1
@@ -756,11 +756,11 @@ namespace WalletToPhoneReminder
 
                                 if (isPushed.ToLower().Trim().Equals("false") || isPushed.ToLower().Equals("error"))
                                 {
-                                    InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOT NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (DateTime.Now - srv.srv_dateProcessed).Minutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
+                                    InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOT NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (int)(DateTime.Now - srv.srv_dateProcessed).TotalMinutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
                                 }
                                 else
                                 {
-                                    InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (DateTime.Now - srv.srv_dateProcessed).Minutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
+                                    InsertLogs("checkSrvMaintenanceAndProcess", "ERROR NOTIFIED => AutoSwitch Mode OFF : Service " + srv.srv_name + " not running since " + (int)(DateTime.Now - srv.srv_dateProcessed).TotalMinutes + " minutes. Service " + srv.srv_name + " status is currently " + srv.srv_status);
                                 }
 
                             }

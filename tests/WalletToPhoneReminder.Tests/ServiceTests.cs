@@ -112,12 +112,12 @@ namespace WalletToPhoneReminder.Tests
         public void FailoverSwitchesAStaleInstanceOffAndThisOneOn(int priority)
         {
             Exec("UPDATE WalletToPhoneReminder_SrvDetails SET srv_status = 'OFF', priority = @priority", ("@priority", priority));
-            AddService("WalletToPhoneReminder_2", "ON", priority == 1 ? 2 : 1, Now.AddHours(-1));
+            AddService("WalletToPhoneReminder_2", "ON", priority == 1 ? 2 : 1, DateTime.Now.AddHours(-1));
             Service.RunPass();
 
             Assert.Equal("ON", Status(ServiceName));
             Assert.Equal("OFF", Status("WalletToPhoneReminder_2"));
-            Assert.Contains(Column("SELECT body FROM Modules_Notifications"), b => b.Contains("Service WalletToPhoneReminder_2 not running since"));
+            Assert.Contains(Column("SELECT body FROM Modules_Notifications"), b => b.Contains("Service WalletToPhoneReminder_2 not running since 60 minutes"));
             Assert.Contains("PhoneToWallet Reminder getting list of transactions", Logs());
         }
 
