@@ -41,7 +41,7 @@ namespace WalletToPhoneReminder
         {
             string DateLog;
             string Log;
-            SqlConnection SqlConnection1;
+            SqlConnection SqlConnection1 = null;
             string strCommandUpdateUserBalance;
             SqlCommand cmdCommandUpdateUserBalance;
 
@@ -81,12 +81,19 @@ namespace WalletToPhoneReminder
                 ex1.InsertErrorLogs("Error Log", ex);
                 return false;
             }
+            finally
+            {
+                if (SqlConnection1 != null)
+                {
+                    SqlConnection1.Close();
+                }
+            }
 
         }
 
         public Boolean InsertErrorLogs(string FunctionName, Exception exception)
         {
-
+            SqlConnection SqlConnection1 = null;
             try
             {
 
@@ -96,7 +103,7 @@ namespace WalletToPhoneReminder
                 DateLog = DateTime.Now.ToString("yyMMddHHmmss");
                 Log = srvName;
 
-                SqlConnection SqlConnection1 = new SqlConnection(this.Logsconnection);
+                SqlConnection1 = new SqlConnection(this.Logsconnection);
                 string strCommandUpdateUserBalance = @"Insert into Modules_Logs(ApplicationName,FunctionName,Description,Date) Values(@ApplicationName,@FunctionName,@Description,@DateLog)";
 
                 SqlCommand cmdCommandUpdateUserBalance = new SqlCommand(strCommandUpdateUserBalance, SqlConnection1);
@@ -120,6 +127,13 @@ namespace WalletToPhoneReminder
             catch (Exception ex)
             {
                 return false;
+            }
+            finally
+            {
+                if (SqlConnection1 != null)
+                {
+                    SqlConnection1.Close();
+                }
             }
         }
 
@@ -171,6 +185,10 @@ namespace WalletToPhoneReminder
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                context.Dispose();
             }
         }
         #endregion
@@ -226,6 +244,10 @@ namespace WalletToPhoneReminder
                     InsertLogs("WalletToPhoneReminder", "Error occured in Sending SMS " + ex.Message);
                 }
                 return false;
+            }
+            finally
+            {
+                context.Dispose();
             }
 
 
