@@ -266,8 +266,7 @@ namespace WalletToPhoneReminder
             try
             {
                 int intSeq;
-                intSeq = Microsoft.VisualBasic.Strings.Len(strMessage) / 153;
-                intSeq = (int)Math.Ceiling(Double.Parse(intSeq.ToString()));
+                intSeq = (int)Math.Ceiling(Microsoft.VisualBasic.Strings.Len(strMessage) / 153.0);
 
 
                 sNNN = intSeq.ToString();
@@ -345,7 +344,7 @@ namespace WalletToPhoneReminder
                         i = strMessage.Length;
                     }
 
-                    for (int x = 307; x <= strMessage.Length; x++)
+                    for (int x = 307; x <= i; x++)
                     {
 
                         sChar = strMessage.Substring(x - 1, 1);
@@ -382,7 +381,7 @@ namespace WalletToPhoneReminder
                     }
 
 
-                    for (int x = 460; x <= strMessage.Length; x++)
+                    for (int x = 460; x <= i; x++)
                     {
 
                         sChar = strMessage.Substring(x - 1, 1);
@@ -418,7 +417,7 @@ namespace WalletToPhoneReminder
                         i = strMessage.Length;
                     }
 
-                    for (int x = 613; x <= strMessage.Length; x++)
+                    for (int x = 613; x <= i; x++)
                     {
 
                         sChar = strMessage.Substring(x - 1, 1);

@@ -151,6 +151,16 @@ namespace WalletToPhoneReminder.Tests
             Assert.StartsWith(Stamp(Now).Substring(0, 6), Column("SELECT TimeStampSent FROM Transactions").Single());
         }
 
+        [Fact]
+        public void ALongSmsIsSplitIntoNumberedPartsOf153Characters()
+        {
+            string Hex(char c, int count) => string.Concat(Enumerable.Repeat(((int)c).ToString("X2"), count));
+            string message = new string('a', 153) + new string('b', 153) + new string('c', 153) + new string('d', 41);
+
+            Assert.Equal("000040050003C8" + "0401" + Hex('a', 153) + "050003C80402" + Hex('b', 153) +
+                         "050003C80403" + Hex('c', 153) + "050003C80404" + Hex('d', 41), new Functions().GetLongMessage(message));
+        }
+
         [Theory]
         [InlineData(4, 2)]
         [InlineData(5, 1)]
