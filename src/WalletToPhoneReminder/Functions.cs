@@ -552,15 +552,17 @@ namespace WalletToPhoneReminder
                 HttpWebResponse httpresponse = request.GetResponse() as HttpWebResponse;
 
                 Encoding enc = System.Text.Encoding.GetEncoding("UTF-8");
-                StreamReader responseStream = new StreamReader(httpresponse.GetResponseStream(), enc);
-                strResponse = responseStream.ReadToEnd();
-                httpresponse.Close();
+                using (httpresponse)
+                using (StreamReader responseStream = new StreamReader(httpresponse.GetResponseStream(), enc))
+                {
+                    strResponse = responseStream.ReadToEnd();
+                }
 
                 return strResponse;
             }
             catch (Exception ex)
             {
-                return "";
+                throw;
             }
         }
 

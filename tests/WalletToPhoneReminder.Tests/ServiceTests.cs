@@ -152,6 +152,15 @@ namespace WalletToPhoneReminder.Tests
         }
 
         [Fact]
+        public void AFailedPushIsReportedAndLogged()
+        {
+            var function = new Functions { RestAPI = "http://127.0.0.1:1/" };
+
+            Assert.False(function.PushNotification("text", new DBModel.User_Master { UserID = 1 }));
+            Assert.Contains(Logs(), l => l.StartsWith("Error :"));
+        }
+
+        [Fact]
         public void ALongSmsIsSplitIntoNumberedPartsOf153Characters()
         {
             string Hex(char c, int count) => string.Concat(Enumerable.Repeat(((int)c).ToString("X2"), count));
