@@ -1007,7 +1007,7 @@ namespace WalletToPhoneReminder
                         service.srv_name = rdr["srv_name"] == null ? "" : rdr["srv_name"].ToString();
                         service.srv_status = rdr["srv_status"] == null ? "" : rdr["srv_status"].ToString();
                         service.srv_TreatedBy = rdr["srv_TreatedBy"] == DBNull.Value ? 0 : int.Parse(rdr["srv_TreatedBy"].ToString());
-                        service.priority = rdr["priority"] == null ? 0 : int.Parse(rdr["priority"].ToString());
+                        service.priority = rdr["priority"] == DBNull.Value ? 0 : int.Parse(rdr["priority"].ToString());
 
                         returnedServices.Add(service);
                     }
