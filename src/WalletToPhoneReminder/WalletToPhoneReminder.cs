@@ -14,6 +14,7 @@ namespace WalletToPhoneReminder
     {
         #region Private Members
         private Timer timer = null;
+        private bool isStopped = false;
         private string isTrace = ConfigurationManager.AppSettings["isTrace"];
         private int srv_TimerDelay = Convert.ToInt16(ConfigurationManager.AppSettings["srv_TimerDelay"]);
         private int timerTick = Convert.ToInt16(ConfigurationManager.AppSettings["timerTick"]);
@@ -45,6 +46,7 @@ namespace WalletToPhoneReminder
         {
             try
             {
+                isStopped = false;
                 timer.Enabled = true;
                 function.InsertLogs("WalletToPhoneReminder", "WalletToPhoneReminder Service Started");
             }
@@ -60,6 +62,7 @@ namespace WalletToPhoneReminder
         {
             try
             {
+                isStopped = true;
                 timer.Enabled = false;
                 function.InsertLogs("WalletToPhoneReminder", "WalletToPhoneReminder Service Stoped");
             }
@@ -117,12 +120,12 @@ namespace WalletToPhoneReminder
 
                 function.InsertLogs("PROCESS", "OUT isProcessON = " + isProcessON + " NEXT TICK = " + (timerTick + 1) + " IN " + timer.Interval + " ms");
 
-                timer.Enabled = true;
+                timer.Enabled = !isStopped;
             }
             catch (Exception ex)
             {
                 function.InsertErrorLogs("Error Log PhoneToWallet Reminder Process", ex.InnerException ?? ex);
-                timer.Enabled = true;
+                timer.Enabled = !isStopped;
             }
         }
 
