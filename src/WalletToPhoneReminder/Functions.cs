@@ -42,8 +42,8 @@ namespace WalletToPhoneReminder
             string DateLog;
             string Log;
             SqlConnection SqlConnection1 = null;
-            string strCommandUpdateUserBalance;
-            SqlCommand cmdCommandUpdateUserBalance;
+            string strCommand;
+            SqlCommand cmdCommand;
 
             try
             {
@@ -55,8 +55,8 @@ namespace WalletToPhoneReminder
 
 
                 SqlConnection1 = new SqlConnection(this.Logsconnection);
-                strCommandUpdateUserBalance = @"Insert into Modules_Logs(ApplicationName,FunctionName,Description,Date) Values(@ApplicationName,@FunctionName,@Description,@DateLog)";
-                cmdCommandUpdateUserBalance = new SqlCommand(strCommandUpdateUserBalance, SqlConnection1);
+                strCommand = @"Insert into Modules_Logs(ApplicationName,FunctionName,Description,Date) Values(@ApplicationName,@FunctionName,@Description,@DateLog)";
+                cmdCommand = new SqlCommand(strCommand, SqlConnection1);
 
                 if (SqlConnection1.State == ConnectionState.Open)
                 {
@@ -65,13 +65,13 @@ namespace WalletToPhoneReminder
 
                 SqlConnection1.Open();
 
-                cmdCommandUpdateUserBalance.CommandText = strCommandUpdateUserBalance;
-                cmdCommandUpdateUserBalance.Parameters.Clear();
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@ApplicationName", Log);
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@FunctionName", Function);
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@Description", Text);
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@DateLog", DateLog);
-                cmdCommandUpdateUserBalance.ExecuteNonQuery();
+                cmdCommand.CommandText = strCommand;
+                cmdCommand.Parameters.Clear();
+                cmdCommand.Parameters.AddWithValue("@ApplicationName", Log);
+                cmdCommand.Parameters.AddWithValue("@FunctionName", Function);
+                cmdCommand.Parameters.AddWithValue("@Description", Text);
+                cmdCommand.Parameters.AddWithValue("@DateLog", DateLog);
+                cmdCommand.ExecuteNonQuery();
 
                 return true;
             }
@@ -104,9 +104,9 @@ namespace WalletToPhoneReminder
                 Log = srvName;
 
                 SqlConnection1 = new SqlConnection(this.Logsconnection);
-                string strCommandUpdateUserBalance = @"Insert into Modules_Logs(ApplicationName,FunctionName,Description,Date) Values(@ApplicationName,@FunctionName,@Description,@DateLog)";
+                string strCommand = @"Insert into Modules_Logs(ApplicationName,FunctionName,Description,Date) Values(@ApplicationName,@FunctionName,@Description,@DateLog)";
 
-                SqlCommand cmdCommandUpdateUserBalance = new SqlCommand(strCommandUpdateUserBalance, SqlConnection1);
+                SqlCommand cmdCommand = new SqlCommand(strCommand, SqlConnection1);
 
                 if (SqlConnection1.State == ConnectionState.Open)
                 {
@@ -114,13 +114,13 @@ namespace WalletToPhoneReminder
                 }
 
                 SqlConnection1.Open();
-                cmdCommandUpdateUserBalance.CommandText = strCommandUpdateUserBalance;
-                cmdCommandUpdateUserBalance.Parameters.Clear();
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@ApplicationName", Log);
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@FunctionName", FunctionName);
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@Description", exception.Message);
-                cmdCommandUpdateUserBalance.Parameters.AddWithValue("@DateLog", DateLog);
-                cmdCommandUpdateUserBalance.ExecuteNonQuery();
+                cmdCommand.CommandText = strCommand;
+                cmdCommand.Parameters.Clear();
+                cmdCommand.Parameters.AddWithValue("@ApplicationName", Log);
+                cmdCommand.Parameters.AddWithValue("@FunctionName", FunctionName);
+                cmdCommand.Parameters.AddWithValue("@Description", exception.Message);
+                cmdCommand.Parameters.AddWithValue("@DateLog", DateLog);
+                cmdCommand.ExecuteNonQuery();
 
                 return true;
             }
@@ -854,15 +854,15 @@ namespace WalletToPhoneReminder
                 cmd.Parameters.AddWithValue("@isNotificationPopUp",true);
                 cmd.Parameters.AddWithValue("@isRead", false);
 
-                int thisNumberWillBeOneWhenTheInsertSucceeds = (int)cmd.ExecuteScalar();
+                int generatedID = (int)cmd.ExecuteScalar();
                 
                 conn.Close();
-                string isAdded = (thisNumberWillBeOneWhenTheInsertSucceeds >= 1).ToString();
+                string isAdded = (generatedID >= 1).ToString();
                 if (isTrace)
                 {
                     InsertLogs("pushBOModuleNotification", "DBConnection Closed");
                 }
-                InsertLogs("pushBOModuleNotification", "END Notification Added :  " + isAdded + ", GeneratedID : " + thisNumberWillBeOneWhenTheInsertSucceeds);
+                InsertLogs("pushBOModuleNotification", "END Notification Added :  " + isAdded + ", GeneratedID : " + generatedID);
                 return isAdded;
 
             }
