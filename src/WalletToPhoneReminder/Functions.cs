@@ -77,8 +77,7 @@ namespace WalletToPhoneReminder
             }
             catch (Exception ex)
             {
-                Functions ex1 = new Functions();
-                ex1.InsertErrorLogs("Error Log", ex);
+                InsertErrorLogs("Error Log", ex);
                 return false;
             }
             finally
@@ -146,9 +145,6 @@ namespace WalletToPhoneReminder
             DataContext context = new DataContext();
             try
             {
-                Functions functions = new Functions();
-                clsEncryption encryption = new clsEncryption();
-
                 string digit = null;
                 foreach (char t in strMobile)
                 {
@@ -223,10 +219,6 @@ namespace WalletToPhoneReminder
         #region SendSMS
         public Boolean SendSMS(string strMobile, string Message, string strFlag, Boolean withPort)
         {
-            Functions functions = new Functions();
-            clsEncryption encryption = new clsEncryption();
-            DataContext context = new DataContext();
-            string sDecryptedMobile = encryption.AesDecryptString(strMobile, "");
             try
             {
 
@@ -244,10 +236,6 @@ namespace WalletToPhoneReminder
                     InsertLogs("WalletToPhoneReminder", "Error occured in Sending SMS " + ex.Message);
                 }
                 return false;
-            }
-            finally
-            {
-                context.Dispose();
             }
 
 
@@ -510,7 +498,7 @@ namespace WalletToPhoneReminder
 
                 string NotificationSent = PostAPI("PushSingleNotification", json);
 
-                NotificationResponse notificationResponse = (NotificationResponse)JsonConvert.DeserializeObject(NotificationSent, typeof(NotificationResponse));
+                NotificationResponse notificationResponse = JsonConvert.DeserializeObject<NotificationResponse>(NotificationSent);
                 InsertLogs("PushNotification", "NotificationResponse" + serializeToJSON(notificationResponse));
                 return true;
             }

@@ -105,10 +105,10 @@ namespace WalletToPhoneReminder
                 }
 
                 // An empty config table or a zero delay keeps the previous interval.
-                var fetch = context.MWalletToPhoneReminder_Config.FirstOrDefault();
-                if (fetch != null && fetch.srv_MsTimeDelay != 0)
+                var reminderConfig = context.MWalletToPhoneReminder_Config.FirstOrDefault();
+                if (reminderConfig != null && reminderConfig.srv_MsTimeDelay != 0)
                 {
-                    timer.Interval = fetch.srv_MsTimeDelay;
+                    timer.Interval = reminderConfig.srv_MsTimeDelay;
                 }
                 else
                 {
@@ -133,11 +133,8 @@ namespace WalletToPhoneReminder
         {
             try
             {
-                Functions func = new Functions();
-                func.InsertLogs("WalletToPhoneReminder", "PhoneToWallet Reminder getting list of transactions");
+                function.InsertLogs("WalletToPhoneReminder", "PhoneToWallet Reminder getting list of transactions");
                 var context = new DataContext();
-                Functions function = new Functions();
-                clsEncryption EncDec = new clsEncryption();
 
                 // These settings come from the first row of each config table. An empty reminder
                 // table yields 0 days and a null URL.
@@ -196,7 +193,7 @@ namespace WalletToPhoneReminder
                                 if (context.MUser_Master.Where(o => o.MobileNo == tran.ReceiverPhone).FirstOrDefault() == null)
                                 {
                                     var user = context.MUser_Master.Where(o => o.MobileNo == tran.SenderPhone).FirstOrDefault();
-                                    func.InsertLogs("WalletToPhoneReminder", "PhoneToWallet Reminder Send SMS to the MobileNo " + EncDec.AesDecryptString(tran.ReceiverPhone, "AES_KEY_PLACEHOLDER"));
+                                    function.InsertLogs("WalletToPhoneReminder", "PhoneToWallet Reminder Send SMS to the MobileNo " + EncDec.AesDecryptString(tran.ReceiverPhone, "AES_KEY_PLACEHOLDER"));
                                     string smsdesc = context.MDynamicText.Where(o => o.Functions == "RemindPhoneToWallet After" && o.Event == "send SMS to").Select(o => o.CurrentText).FirstOrDefault();
  
                                     smsdesc = smsdesc.Replace("{DateofExpiry}", dateOfExpiry);
@@ -227,7 +224,7 @@ namespace WalletToPhoneReminder
                             {
                                 if (context.MUser_Master.Where(o => o.MobileNo == tran.ReceiverPhone).FirstOrDefault() == null)
                                 {
-                                    func.InsertLogs("WalletToPhoneReminder", "PhoneToWallet Reminder Send SMS to the MobileNo " + EncDec.AesDecryptString(tran.ReceiverPhone, "AES_KEY_PLACEHOLDER"));
+                                    function.InsertLogs("WalletToPhoneReminder", "PhoneToWallet Reminder Send SMS to the MobileNo " + EncDec.AesDecryptString(tran.ReceiverPhone, "AES_KEY_PLACEHOLDER"));
                                     var user = context.MUser_Master.Where(o => o.MobileNo == tran.SenderPhone).FirstOrDefault();
                                     string smsdesc = context.MDynamicText.Where(o => o.Functions == "RemindPhoneToWallet Before" && o.Event == "send SMS to").Select(o => o.CurrentText).FirstOrDefault();
                                     smsdesc = smsdesc.Replace("{DaysofExpiry}", dateOfExpiry);
