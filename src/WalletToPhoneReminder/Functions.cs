@@ -157,7 +157,7 @@ namespace WalletToPhoneReminder
 
                 var configList = context.MMobilesConfig.ToList();
 
-                if (!ReferenceEquals(configList, null) && configList.Count > 0)
+                if (configList != null && configList.Count > 0)
                 {
                     for (int i = 0; i <= configList.Count - 1; i++)
                     {
@@ -247,9 +247,9 @@ namespace WalletToPhoneReminder
         public string GetLongMessage(string strMessage)
         {
             long i;
-            string sChar, sNibble, sMID, sNNN, sSixtyThreeHex, sSixtyFourHex, sSixtyFiveHex, sSixtySixHex, singleMessage,Port;
-            sMID = null;sChar = ""; sNibble = ""; sNNN = ""; sSixtyThreeHex = ""; sSixtyFourHex = "";
-            sSixtyFiveHex = ""; sSixtySixHex = ""; singleMessage = "";
+            string sChar, sNibble, sMID, sNNN, sThirdPartHex, sFourthPartHex, sFifthPartHex, sSixthPartHex, singleMessage,Port;
+            sMID = null;sChar = ""; sNibble = ""; sNNN = ""; sThirdPartHex = ""; sFourthPartHex = "";
+            sFifthPartHex = ""; sSixthPartHex = ""; singleMessage = "";
             Port = "050003C8";
             try
             {
@@ -347,12 +347,12 @@ namespace WalletToPhoneReminder
                             sNibble = "0" + sNibble;
                         }
 
-                        sSixtyThreeHex = sSixtyThreeHex + sNibble;
+                        sThirdPartHex = sThirdPartHex + sNibble;
 
                     }
 
 
-                    sSixtyThreeHex = Port + "0" + sNNN + "03" + sSixtyThreeHex;
+                    sThirdPartHex = Port + "0" + sNNN + "03" + sThirdPartHex;
 
                 }
 
@@ -384,11 +384,11 @@ namespace WalletToPhoneReminder
                             sNibble = "0" + sNibble;
                         }
 
-                        sSixtyFourHex = sSixtyFourHex + sNibble;
+                        sFourthPartHex = sFourthPartHex + sNibble;
 
                     }
 
-                    sSixtyFourHex = Port + "0" + sNNN + "04" + sSixtyFourHex;
+                    sFourthPartHex = Port + "0" + sNNN + "04" + sFourthPartHex;
 
                 }
 
@@ -420,11 +420,11 @@ namespace WalletToPhoneReminder
                             sNibble = "0" + sNibble;
                         }
 
-                        sSixtyFiveHex = sSixtyFiveHex + sNibble;
+                        sFifthPartHex = sFifthPartHex + sNibble;
 
                     }
 
-                    sSixtyFiveHex = Port + "0" + sNNN + "05" + sSixtyFiveHex;
+                    sFifthPartHex = Port + "0" + sNNN + "05" + sFifthPartHex;
 
                 }
 
@@ -447,15 +447,15 @@ namespace WalletToPhoneReminder
                             sNibble = "0" + sNibble;
                         }
 
-                        sSixtySixHex = sSixtySixHex + sNibble;
+                        sSixthPartHex = sSixthPartHex + sNibble;
 
                     }
 
-                    sSixtySixHex = Port + "0" + sNNN + "06" + sSixtySixHex;
+                    sSixthPartHex = Port + "0" + sNNN + "06" + sSixthPartHex;
 
                 }
 
-                var strNibble = singleMessage + sMID + sSixtyThreeHex + sSixtyFourHex + sSixtyFiveHex + sSixtySixHex;
+                var strNibble = singleMessage + sMID + sThirdPartHex + sFourthPartHex + sFifthPartHex + sSixthPartHex;
                 return strNibble.TrimEnd();
 
             }
