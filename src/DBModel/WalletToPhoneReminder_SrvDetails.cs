@@ -1,7 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
-using System.Security.AccessControl;
-using System.Security.Principal;
 
 namespace DBModel
 {
