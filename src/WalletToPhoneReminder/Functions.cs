@@ -513,45 +513,38 @@ namespace WalletToPhoneReminder
         #region POST API
         public string PostAPI(string APIFunction, string jsonString)
         {
-            try
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+
+
+            string strResponse = null;
+            string strServer = RestAPI + APIFunction;
+            HttpWebRequest request = WebRequest.Create(strServer) as HttpWebRequest;
+
+            request.Timeout = 180000; // 3 minutes Timeout
+                          
+
+            request.KeepAlive = false;
+            request.Method = "POST";
+
+            byte[] byteArray = Encoding.UTF8.GetBytes(jsonString);
+
+            request.ContentLength = byteArray.Length;
+            request.ContentType = @"application/json";
+
+            Stream requestStream = request.GetRequestStream();
+            requestStream.Write(byteArray, 0, byteArray.Length);
+            requestStream.Close();
+
+            HttpWebResponse httpresponse = request.GetResponse() as HttpWebResponse;
+
+            Encoding enc = System.Text.Encoding.GetEncoding("UTF-8");
+            using (httpresponse)
+            using (StreamReader responseStream = new StreamReader(httpresponse.GetResponseStream(), enc))
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-
-
-                string strResponse = null;
-                string strServer = RestAPI + APIFunction;
-                HttpWebRequest request = WebRequest.Create(strServer) as HttpWebRequest;
-
-                request.Timeout = 180000; // 3 minutes Timeout
-                              
-
-                request.KeepAlive = false;
-                request.Method = "POST";
-
-                byte[] byteArray = Encoding.UTF8.GetBytes(jsonString);
-
-                request.ContentLength = byteArray.Length;
-                request.ContentType = @"application/json";
-
-                Stream requestStream = request.GetRequestStream();
-                requestStream.Write(byteArray, 0, byteArray.Length);
-                requestStream.Close();
-
-                HttpWebResponse httpresponse = request.GetResponse() as HttpWebResponse;
-
-                Encoding enc = System.Text.Encoding.GetEncoding("UTF-8");
-                using (httpresponse)
-                using (StreamReader responseStream = new StreamReader(httpresponse.GetResponseStream(), enc))
-                {
-                    strResponse = responseStream.ReadToEnd();
-                }
-
-                return strResponse;
+                strResponse = responseStream.ReadToEnd();
             }
-            catch (Exception ex)
-            {
-                throw;
-            }
+
+            return strResponse;
         }
 
         #endregion
