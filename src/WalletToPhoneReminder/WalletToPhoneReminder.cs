@@ -119,12 +119,13 @@ namespace WalletToPhoneReminder
                 }
 
                 function.InsertLogs("PROCESS", "OUT isProcessON = " + isProcessON + " NEXT TICK = " + (timerTick + 1) + " IN " + timer.Interval + " ms");
-
-                timer.Enabled = !isStopped;
             }
             catch (Exception ex)
             {
                 function.InsertErrorLogs("Error Log PhoneToWallet Reminder Process", ex.InnerException ?? ex);
+            }
+            finally
+            {
                 timer.Enabled = !isStopped;
             }
         }
